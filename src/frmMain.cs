@@ -376,7 +376,7 @@ namespace _3dInv
                 {
                     // When this condition is false, the value line is not consumed here, and the
                     // next loop pass tests it as a key.
-                    if (frm.comboBoxParameters.SelectedIndex == 2)
+                    if (frm.comboBoxParameters.SelectedIndex == 1)
                     {
                         frm.textBoxLF.Text = sr.ReadLine();
                         frm.textBoxLF.Select();
@@ -585,9 +585,9 @@ namespace _3dInv
 
             for (int i = 0; i < gridPointsTemp_n.Length; i++)
             {
-                if (j + 1 < gridPointsTemp.Length)
+                if (j < gridPointsTemp.Length)
                 {
-                    if ((gridPointsTemp[j + 1].x == gridPointsTemp[j].x) && (gridPointsTemp[j + 1].y == gridPointsTemp[j].y))
+                    if (j + 1 < gridPointsTemp.Length && (gridPointsTemp[j + 1].x == gridPointsTemp[j].x) && (gridPointsTemp[j + 1].y == gridPointsTemp[j].y))
                     {
                         float zff = (gridPointsTemp[j + 1].z - gridPointsTemp[j].z) / gridRes;
                         float dif = (gridPointsTemp[j + 1].v - gridPointsTemp[j].v) / gridRes;
@@ -618,7 +618,7 @@ namespace _3dInv
                         // otherwise leave an empty slot.
                         i--;
                     }
-                    else i--;
+                    else gridPointsTemp_n[i] = gridPointsTemp[j];
 
                     j++;
                 }

@@ -1,0 +1,67 @@
+using System;
+using System.Windows.Forms;
+using System.Windows.Forms.Integration;
+
+namespace _3dInv
+{
+    public class frm3DGraph : Form
+    {
+        private ElementHost elementHost;
+        private Graph3D graph3D;
+        private System.ComponentModel.IContainer components = null;
+
+        public frm3DGraph()
+        {
+            InitializeComponent();
+        }
+
+        private frmMain GetFrmParent()
+        {
+            frmMain frm = (frmMain)this.MdiParent;
+            return frm;
+        }
+
+        private void frm3DGraph_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            frmMain frm = GetFrmParent();
+            // When this is the last child form, the main panel and results button come back.
+            // View 3D Graph stays disabled until another results file is loaded.
+            if (frm.MdiChildren.Length == 1)
+            {
+                frm.MainPanel.Visible = true;
+                frm.barButtonItemInfResults.Enabled = true;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.elementHost = new System.Windows.Forms.Integration.ElementHost();
+            this.graph3D = new Graph3D();
+            this.SuspendLayout();
+            // 
+            // elementHost
+            // 
+            this.elementHost.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.elementHost.Name = "elementHost";
+            this.elementHost.Child = this.graph3D;
+            // 
+            // frm3DGraph
+            // 
+            this.ClientSize = new System.Drawing.Size(784, 562);
+            this.Controls.Add(this.elementHost);
+            this.Name = "frm3DGraph";
+            this.Text = "3D Graph";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frm3DGraph_FormClosed);
+            this.ResumeLayout(false);
+        }
+    }
+}
