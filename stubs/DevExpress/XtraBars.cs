@@ -152,6 +152,7 @@ namespace DevExpress.XtraBars
         internal override ToolStripItem CreateLink(ToolStrip owner)
         {
             ToolStripMenuItem link = (ToolStripMenuItem)base.CreateLink(owner);
+            link.DropDown.Font = owner.Font;
             foreach (LinkPersistInfo info in LinksPersistInfo)
                 link.DropDownItems.Add(info.Item.CreateLink(owner));
             return link;
