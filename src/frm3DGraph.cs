@@ -26,7 +26,7 @@ namespace _3dInv
             frmMain frm = GetFrmParent();
             // When this is the last child form, the main panel and results button come back.
             // View 3D Graph stays disabled until another results file is loaded.
-            if (frm.MdiChildren.Length == 1)
+            if (Array.TrueForAll(frm.MdiChildren, child => child == this))
             {
                 frm.MainPanel.Visible = true;
                 frm.barButtonItemInfResults.Enabled = true;

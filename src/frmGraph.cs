@@ -126,7 +126,7 @@ namespace _3dInv
         private void frmGraph_FormClosed(object sender, FormClosedEventArgs e)
         {
             frmMain frm = GetFrmParent();
-            if (frm.MdiChildren.Length == 1)
+            if (Array.TrueForAll(frm.MdiChildren, child => child == this))
             {
                 frm.MainPanel.Visible = true;
                 frm.barButtonItemInfResults.Enabled = true;

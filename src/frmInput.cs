@@ -1515,7 +1515,7 @@ namespace _3dInv
             frmMain frm = GetFrmParent();
             frm.barStaticItemStatus.Caption = "System ready.";
             // When this is the last child form, the main panel and results button come back.
-            if (frm.MdiChildren.Length == 1)
+            if (Array.TrueForAll(frm.MdiChildren, child => child == this))
             {
                 frm.MainPanel.Visible = true;
                 frm.barButtonItemInfResults.Enabled = true;

@@ -90,6 +90,12 @@ namespace _3dInv.Tests
                 Assert.Equal("3dInv process executed successfully.", Gui.Status(main));
                 Assert.True(Gui.MenuItem(main, "View 3D Graph").Enabled);
                 Assert.Equal("Start 3D Inversion", start.Text);
+
+                // The input form stays open, so closing the graphs leaves the main panel hidden.
+                foreach (Form graph in Gui.Graphs(main))
+                    graph.Close();
+                Application.DoEvents();
+                Assert.False(main.MainPanel.Visible);
             }
             finally
             {

@@ -30,6 +30,16 @@ namespace _3dInv.Tests
                 Assert.Equal("Data loaded successfully.", Gui.Status(main));
                 Assert.True(Gui.MenuItem(main, "View 3D Graph").Enabled);
                 Assert.False(Gui.MenuItem(main, "Application", "Load Inverse Results file").Enabled);
+
+                // The main panel and the results item come back with the last graph only.
+                Gui.Graphs(main)[0].Close();
+                Application.DoEvents();
+                Assert.False(main.MainPanel.Visible);
+                Assert.False(Gui.MenuItem(main, "Application", "Load Inverse Results file").Enabled);
+                Gui.Graphs(main)[0].Close();
+                Application.DoEvents();
+                Assert.True(main.MainPanel.Visible);
+                Assert.True(Gui.MenuItem(main, "Application", "Load Inverse Results file").Enabled);
             }
             finally
             {
