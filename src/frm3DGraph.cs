@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 
@@ -23,14 +22,8 @@ namespace _3dInv
 
         private void frm3DGraph_FormClosed(object sender, FormClosedEventArgs e)
         {
-            frmMain frm = GetFrmParent();
-            // When this is the last child form, the main panel and results button come back.
             // View 3D Graph stays disabled until another results file is loaded.
-            if (Array.TrueForAll(frm.MdiChildren, child => child == this))
-            {
-                frm.MainPanel.Visible = true;
-                frm.barButtonItemInfResults.Enabled = true;
-            }
+            GetFrmParent().ShowMainPanelAfterLastChild(this);
         }
 
         protected override void Dispose(bool disposing)

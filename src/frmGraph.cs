@@ -122,15 +122,9 @@ namespace _3dInv
             labelReadout.Text = "x: " + inX[point] + "   y: " + inY[point] + "   value: " + Math.Pow(10, inZlog[point, layer]).ToString("0.##");
         }
 
-        // When this is the last child form, the main panel and results button come back.
         private void frmGraph_FormClosed(object sender, FormClosedEventArgs e)
         {
-            frmMain frm = GetFrmParent();
-            if (Array.TrueForAll(frm.MdiChildren, child => child == this))
-            {
-                frm.MainPanel.Visible = true;
-                frm.barButtonItemInfResults.Enabled = true;
-            }
+            GetFrmParent().ShowMainPanelAfterLastChild(this);
         }
 
         protected override void Dispose(bool disposing)

@@ -1514,12 +1514,7 @@ namespace _3dInv
             flagStop = true;
             frmMain frm = GetFrmParent();
             frm.barStaticItemStatus.Caption = "System ready.";
-            // When this is the last child form, the main panel and results button come back.
-            if (Array.TrueForAll(frm.MdiChildren, child => child == this))
-            {
-                frm.MainPanel.Visible = true;
-                frm.barButtonItemInfResults.Enabled = true;
-            }
+            frm.ShowMainPanelAfterLastChild(this);
             frm.progressBar.Visible = false;
         }
 

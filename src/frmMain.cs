@@ -195,6 +195,18 @@ namespace _3dInv
             return null;
         }
 
+        /// <summary>
+        /// When no child but the closing one is left, the main panel and results button come back.
+        /// </summary>
+        public void ShowMainPanelAfterLastChild(Form closing)
+        {
+            if (Array.TrueForAll(this.MdiChildren, child => child == closing))
+            {
+                MainPanel.Visible = true;
+                barButtonItemInfResults.Enabled = true;
+            }
+        }
+
         public void InputData()
         {
             // see if the form is already open 
