@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -31,7 +32,7 @@ namespace _3dInv.Tests
             Directory.Delete(work, true);
         }
 
-        private frmInput InsertData(frmMain main, int iterations)
+        private static frmInput InsertData(frmMain main, int iterations)
         {
             Gui.ClickMenu(main, "Application", "Insert Data");
             frmInput input = (frmInput)main.MdiChildren.Single(f => f is frmInput);
@@ -41,7 +42,7 @@ namespace _3dInv.Tests
             input.textBoxMeasurements.Text = "30";
             input.comboBoxAT.SelectedIndex = 0;
             input.textBoxInputFile.Text = Gui.Data("survey.dat");
-            input.textBoxOutputFile.Text = Path.Combine(work, "survey.inv");
+            input.textBoxOutputFile.Text = Path.GetFullPath("survey.inv");
             input.textBoxMaxNoIterations.Text = iterations.ToString();
             input.textBoxNoLSQRIterations.Text = "3";
             input.textBoxLagranianMultiplier.Text = "0.5";
@@ -154,14 +155,34 @@ namespace _3dInv.Tests
         [Fact]
         public void ExitDuringARunEndsTheSolver()
         {
+            // Exit ends the program, so the run takes place in a process of its own: this exe,
+            // started with an argument, runs ExitDuringARun.
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(InversionTests).Assembly.Location + "\" exit-during-run");
+            start.UseShellExecute = false;
+            using (Process run = Process.Start(start))
+            {
+                bool exited = run.WaitForExit(120000);
+                if (!exited)
+                    run.Kill();
+                Assert.True(exited);
+                Assert.Equal(0, run.ExitCode);
+            }
+            Gui.PumpUntil(() => !SolverRunning(), 10);
+        }
+
+        /// <summary>
+        /// Starts a run, and chooses Exit once the first graph shows while the solver still runs.
+        /// </summary>
+        public static int ExitDuringARun()
+        {
             frmMain main = Gui.StartMain();
             frmInput input = InsertData(main, 50);
             Gui.Click(Gui.Find<Button>(input, "simpleButtonStart"));
             Gui.PumpUntil(() => Gui.Graphs(main).Length > 0, 60);
+            Assert.True(SolverRunning());
 
             Gui.ClickMenu(main, "Application", "Exit");
-            Assert.True(main.IsDisposed);
-            Gui.PumpUntil(() => !SolverRunning(), 10);
+            return main.IsDisposed ? 0 : 1;
         }
 
         [Fact]

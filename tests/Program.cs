@@ -7,12 +7,16 @@ namespace _3dInv.Tests
 {
     /// <summary>
     /// Runs this assembly's tests one after another and ends with a line "N passed, N failed".
+    /// With an argument, it runs the program for ExitDuringARunEndsTheSolver instead.
     /// </summary>
     static class Program
     {
         [STAThread]
-        static int Main()
+        static int Main(string[] args)
         {
+            if (args.Length > 0)
+                return InversionTests.ExitDuringARun();
+
             int passed = 0, failed = 0;
             ManualResetEvent done = new ManualResetEvent(false);
             using (AssemblyRunner runner = AssemblyRunner.WithoutAppDomain(Assembly.GetExecutingAssembly().Location))
