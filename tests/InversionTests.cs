@@ -76,7 +76,9 @@ namespace _3dInv.Tests
                 Button start = Gui.Find<Button>(input, "simpleButtonStart");
                 Gui.Click(start);
                 Assert.Equal("Stop 3D Inversion", start.Text);
-                Gui.PumpUntil(() => input.procStop, 60);
+                // procStop starts true and the worker only clears it once the solver has started,
+                // so the end of the run is the end of the worker thread.
+                Gui.PumpUntil(() => !input.runProcess.IsAlive, 60);
                 Application.DoEvents();
 
                 string[] inLines = File.ReadAllLines("3dinv.in");
