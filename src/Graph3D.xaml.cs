@@ -384,10 +384,10 @@ namespace _3dInv
             if (!Double.TryParse(this.minTextBox.Text, out minValue)) minValue = Double.NaN;
             // Bounds are rounded through the same 0.## format the text boxes show, so a value
             // copied from a box compares equal. Both come from sliderMin, whose range equals
-            // sliderMax's.
+            // sliderMax's. Zero or less has no logarithm for a slider, and leads to the message.
             double MAX = Double.Parse(string.Format("{0:0.##}", Math.Pow(10, sliderMin.Maximum)));
             double MIN = Double.Parse(string.Format("{0:0.##}", Math.Pow(10, sliderMin.Minimum)));
-            if (maxValue <= MAX && minValue >= MIN)
+            if (maxValue <= MAX && minValue >= MIN && Math.Min(minValue, maxValue) > 0)
             {
                 IntPtr intPtr = GetForegroundWindow();
                 frmMain form = (frmMain)frmMain.FromChildHandle(intPtr);

@@ -370,6 +370,11 @@ namespace _3dInv
                     error = "Please insert a number";
                     this.errorProvider.SetError(this.textBoxMaxNoIterations, error);
                 }
+                else if (textBoxNoLSQRIterations.Text.Length == 0)
+                {
+                    error = "Please insert a number";
+                    this.errorProvider.SetError(this.textBoxNoLSQRIterations, error);
+                }
                 else if (textBoxLagranianMultiplier.Text.Length == 0)
                 {
                     error = "Please insert a float number";
@@ -467,11 +472,18 @@ namespace _3dInv
                     catch (Exception exc)
                     {
                         outputBox.Text = "Exception: " + exc.Message;
+                        outputBox.Visible = true;
+                        simpleButtonStart.Text = "Start 3D Inversion";
+                        return;
                     }
 
                     // The file is emptied before the solver starts, because the worker counts its
-                    // lines to track progress.
-                    validateOutput();
+                    // lines to track progress. A file that cannot be made starts nothing.
+                    if (!validateOutput())
+                    {
+                        simpleButtonStart.Text = "Start 3D Inversion";
+                        return;
+                    }
 
                     frmMain.outFilename = textBoxOutputFile.Text;
                     frm.barButtonItemInfResults.Enabled = false;
@@ -526,10 +538,15 @@ namespace _3dInv
 
             int lineCnt = 0;
             // Polls until the solver has written at least one line to the output file, since the
-            // header parsed below is not there before that.
-            while (lineCnt == 0)
+            // header parsed below is not there before that. A solver that had ended while the file
+            // was still empty has failed, and the run ends as stopped.
+            while (lineCnt == 0 && !flagStop)
             {
+                bool exited = proc.HasExited;
                 lineCnt = CountLinesInFile(textBoxOutputFile.Text);
+                if (lineCnt == 0 && exited)
+                    flagStop = true;
+                System.Threading.Thread.Sleep(100);
             }
 
             //search in .out file for layers & points
@@ -569,7 +586,7 @@ namespace _3dInv
                 if (flagStop)
                 {
                     // Killing cmd does not end the solver it launched, so any process named
-                    // 3dinv72 is killed by name first.
+                    // 3dinv72 is killed by name first; cmd may end with it.
                     Process[] procs = Process.GetProcesses();
                     foreach (Process prc in procs)
                     {
@@ -577,7 +594,8 @@ namespace _3dInv
                             prc.Kill();
                     }
 
-                    proc.Kill();
+                    if (!proc.HasExited)
+                        proc.Kill();
                     proc.WaitForExit();
                     proc.Close();
                     proc = null;
@@ -586,7 +604,9 @@ namespace _3dInv
                 else
                 {
 	                //output to inf file
-	                SetControlPropertyValue(outputBox, "Text", procOutput.ToString());
+	                string text;
+	                lock (procOutput) text = procOutput.ToString();
+	                SetControlPropertyValue(outputBox, "Text", text);
 
 	                //Check
 	                int res = CountLinesInFile(textBoxOutputFile.Text);
@@ -605,17 +625,19 @@ namespace _3dInv
             {
                 if (flagStop)
                 {
-                    frm.barStaticItemStatus.Caption = "3dInv process failed.";
+                    frm.Invoke((MethodInvoker)delegate { frm.barStaticItemStatus.Caption = "3dInv process failed."; });
                     SetControlPropertyValue(simpleButtonStart, "Text", "Start 3D Inversion");
                     SetControlPropertyValue(frm.progressBar, "Visible", false);
                 }
                 else
                 {
-	                SetControlPropertyValue(outputBox, "Text", procOutput.ToString());
+	                string text;
+	                lock (procOutput) text = procOutput.ToString();
+	                SetControlPropertyValue(outputBox, "Text", text);
 	                SetControlPropertyValue(frm.progressBar, "Value", frm.progressBar.Maximum);
-	                frm.barStaticItemStatus.Caption = "3dInv process executed successfully.";
+	                frm.Invoke((MethodInvoker)delegate { frm.barStaticItemStatus.Caption = "3dInv process executed successfully."; });
 					SetControlPropertyValue(simpleButtonStart, "Text", "Start 3D Inversion");
-                    frm.barSubItemGraph3D.Enabled = true;
+                    frm.Invoke((MethodInvoker)delegate { frm.barSubItemGraph3D.Enabled = true; });
 					
                 }
             }
@@ -673,35 +695,39 @@ namespace _3dInv
 
         /// <summary>
         /// Runs on a thread-pool thread as the solver writes each stdout line; empty lines are
-        /// dropped and never take a slot.
+        /// dropped and never take a slot. The worker reads procOutput under the same lock.
         /// </summary>
         private static void procOutputHandler(object sendingProcess, DataReceivedEventArgs outLine)
         {
             if (!String.IsNullOrEmpty(outLine.Data))
             {
-                procOutput.Append(Environment.NewLine + outLine.Data);
-                int count = 0;
-                for (; count < 10; count++)
+                lock (procOutput)
                 {
-                    // Keeps the last ten output lines' lengths in order; each new entry is the
-                    // text length added since the previous entries, e.g. totals 40 then 95 give
-                    // entries 40 and 55.
-                    if (procOutputLengths[count] == 0)
+                    procOutput.Append(Environment.NewLine + outLine.Data);
+                    int count = 0;
+                    for (; count < 10; count++)
                     {
-                        if (count > 0)
-                            procOutputLengths[count] = procOutput.Length - sumArray(procOutputLengths, count);
-                        else
-                        procOutputLengths[count] = procOutput.Length;
-                        break;
+                        // Keeps the last ten output lines' lengths in order; each new entry is the
+                        // text length added since the previous entries, e.g. totals 40 then 95 give
+                        // entries 40 and 55.
+                        if (procOutputLengths[count] == 0)
+                        {
+                            if (count > 0)
+                                procOutputLengths[count] = procOutput.Length - sumArray(procOutputLengths, count);
+                            else
+                            procOutputLengths[count] = procOutput.Length;
+                            break;
+                        }
                     }
-                }
-                // Once all ten slots are full the oldest line's text is cut from the front and the
-                // slots shift left, so procOutput holds at most about ten lines.
-                if (procOutputLengths[9] != 0)
-                {
-                    procOutput.Remove(0, procOutputLengths[0]);
-                    // Moves every slot one place left and frees the last slot for the next line.
-                    sortArray(procOutputLengths);
+                    // Once all ten slots are full the oldest line's text is cut from the front and
+                    // the slots shift left, so procOutput holds at most about ten lines.
+                    if (procOutputLengths[9] != 0)
+                    {
+                        procOutput.Remove(0, procOutputLengths[0]);
+                        // Moves every slot one place left and frees the last slot for the next
+                        // line.
+                        sortArray(procOutputLengths);
+                    }
                 }
             }
         }
@@ -747,7 +773,8 @@ namespace _3dInv
         }
         /// <summary>
         /// Empties the output file by deleting and recreating it when it is not locked, so old
-        /// iterations are not read again. It returns false only for an empty path.
+        /// iterations are not read again. It returns false for an empty path, and for a file that
+        /// cannot be made, whose reason the error provider shows.
         /// </summary>
         public bool validateOutput()
         {
@@ -766,8 +793,15 @@ namespace _3dInv
                 }
                 else
                 {
-                    using (FileStream fs = cFi.Create()) { }
-                    valid = true;
+                    try
+                    {
+                        using (FileStream fs = cFi.Create()) { }
+                        valid = true;
+                    }
+                    catch (Exception exc)
+                    {
+                        this.errorProvider.SetError(this.textBoxOutputFile, exc.Message);
+                    }
                 }
             }
             return valid;
@@ -946,13 +980,13 @@ namespace _3dInv
                                         rms = (float) float.Parse(arr_rms[arr_rms.Length - 2]);
 
                                         //create image
-                                        int xPoints = 0, yPoints = 1;
+                                        int xPoints = 1, yPoints = 1;
                                         for (pointCount = 0; pointCount < x.Length - 1; pointCount++)
                                         {
-                                            if (x[pointCount + 1] != x[pointCount])
-                                                xPoints++;
                                             if (y[pointCount + 1] != y[pointCount])
                                                 break;
+                                            if (x[pointCount + 1] != x[pointCount])
+                                                xPoints++;
                                         }
 
                                         for (pointCount = 0; pointCount < x.Length - 1; pointCount++)
@@ -1065,8 +1099,8 @@ namespace _3dInv
                     controlPoints[i, 0] = inputX[i];
                     controlPoints[i, 1] = inputY[i];
                     // Scales the value into 0..100 for the colormap. For example min 1, max 3 and
-                    // value 2 give 50. If max equals min the division gives NaN or infinity.
-                    controlPoints[i, 2] = Math.Abs(inputZ[i] - minValue) * 255 / (maxValue - minValue);
+                    // value 2 give 50. If max equals min, every value takes 0.
+                    controlPoints[i, 2] = maxValue > minValue ? Math.Abs(inputZ[i] - minValue) * 255 / (maxValue - minValue) : 0;
                     controlPoints[i, 2] = (float)((controlPoints[i, 2] * 100.0f) / 255.0f);
                     Color pixelColor = new Color();
                     pixelColor = hexToRGB(colormap[(int)(controlPoints[i, 2])]);
@@ -1263,6 +1297,7 @@ namespace _3dInv
                 ImageLabeled gr = new ImageLabeled(xSlice, ySlice, width*20, height*20);
                 gr.InitializeGraph();
                 gr.CreateGraph(b);
+                b.Dispose();
                 b = gr.GetGraph();
                 b.Save(Path.GetFullPath(path) + fileName, ImageFormat.Png);
                 b.Dispose();
@@ -1272,6 +1307,8 @@ namespace _3dInv
                 b2 = gr.GetGraph();
                 b2.Save(Path.GetFullPath(path) + "oriG" + fileName, ImageFormat.Png);
                 b2.Dispose();
+                imgMap.Dispose();
+                imgMap2.Dispose();
             }
 
             /// <summary>

@@ -294,6 +294,7 @@ namespace _3dInv
             StreamReader sr = new StreamReader(openFileDialog.FileName);
             string line = "";
             
+            using (sr)
             while ((line = sr.ReadLine()) != null)
             {
                 if (line.Equals("$MAX_PROBES_X"))
@@ -309,7 +310,7 @@ namespace _3dInv
                 else if (line.Equals("$MAX_LAYERS"))
                 {
                     frm.textBoxProbesZ.Text = sr.ReadLine();
-                    frm.textBoxProbesX.Select();
+                    frm.textBoxProbesZ.Select();
                 }
                 else if (line.Equals("$MAX_MEASUREMENTS"))
                 {
@@ -496,11 +497,11 @@ namespace _3dInv
 
                 int r = 0;
                 int i2 = 0;
-                // r becomes the number of leading points that share the first y, which is the
-                // length of one refined x-row.
+                // r becomes the number of leading points that share the first y and depth, which
+                // is the length of one refined x-row.
                 while (i2 < ymap2.Length)
                 {
-                    if (ymap2[i2].y != ymap2[i2 + 1].y)
+                    if (i2 + 1 == ymap2.Length || ymap2[i2].y != ymap2[i2 + 1].y || ymap2[i2].z != ymap2[i2 + 1].z)
                     {
                         r++;
                         break;
@@ -618,8 +619,8 @@ namespace _3dInv
                             Color clrX = new Color();
                             // Maps v linearly onto colormap indices 0 to 100; the *255 and /255
                             // cancel out. For example, with vMin 1, vMax 3 and v 2, the index is 1
-                            // / 2 * 100 = 50. If vMax equals vMin, the range is zero.
-                            int ptIndexX = (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255);
+                            // / 2 * 100 = 50. If vMax equals vMin, the index is 0.
+                            int ptIndexX = vMax > vMin ? (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
                             clrX = hexToRGB(colormap[ptIndexX]);
                             tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
@@ -695,7 +696,7 @@ namespace _3dInv
                                 tempX.v = gridPointsTemp[j, k].v + (dif * l);
 
                                 Color clrX = new Color();
-                                int ptIndexX = (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255);
+                                int ptIndexX = vMax > vMin ? (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
                                 clrX = hexToRGB(colormap[ptIndexX]);
                                 tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
@@ -731,7 +732,7 @@ namespace _3dInv
                                 tempX.v = gridPointsTemp[j, k].v + (dif * l);
 
                                 Color clrX = new Color();
-                                int ptIndexX = (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255);
+                                int ptIndexX = vMax > vMin ? (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
                                 clrX = hexToRGB(colormap[ptIndexX]);
                                 tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
@@ -846,9 +847,18 @@ namespace _3dInv
 
         private void barButtonItemMedium_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            barStaticItemStatus.Caption = "Rendering 3D Graph, please wait...";
+            barStaticItemStatus.Refresh();
+
             gridPoints = null;
             gridRes = 4;
             createGrid();
+            frm3DGraph frm = new frm3DGraph();
+
+            frm.MdiParent = (System.Windows.Forms.Form)this;
+            frm.Show();
+            MainPanel.Visible = false;
+            barSubItemGraph3D.Enabled = false;
         }
 
         private void barButtonItemHigh_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -99,6 +99,15 @@ namespace _3dInv.Tests
                     graph.Close();
                 Application.DoEvents();
                 Assert.False(main.MainPanel.Visible);
+
+                // A solver that ends without writing a line, here on a data file with no
+                // measurements, ends the run as failed.
+                File.WriteAllText("empty.dat", "");
+                input.textBoxInputFile.Text = Path.GetFullPath("empty.dat");
+                Gui.Click(start);
+                Gui.PumpUntil(() => !input.runProcess.IsAlive, 30);
+                Assert.Equal("3dInv process failed.", Gui.Status(main));
+                Assert.Equal("Start 3D Inversion", start.Text);
             }
             finally
             {
@@ -107,7 +116,7 @@ namespace _3dInv.Tests
         }
 
         [Fact]
-        public void StartWithoutMaxProbesXAsksForItAndStartsNothing()
+        public void StartWithAMissingOrUnusableFieldAsksForItAndStartsNothing()
         {
             frmMain main = Gui.StartMain();
             try
@@ -121,6 +130,24 @@ namespace _3dInv.Tests
                 Assert.Equal("Please insert a number", errors.GetError(input.textBoxProbesX));
                 Assert.Equal("Start 3D Inversion", start.Text);
                 Assert.False(File.Exists("3dinv.in"));
+                Assert.Null(input.runProcess);
+
+                input.textBoxProbesX.Text = "3";
+                input.textBoxNoLSQRIterations.Text = "";
+                Gui.Click(start);
+                Assert.Equal("Please insert a number", errors.GetError(input.textBoxNoLSQRIterations));
+                Assert.Null(input.runProcess);
+
+                // An output file in a folder that does not exist: leaving the box keeps the focus
+                // there, and Start starts nothing.
+                input.textBoxNoLSQRIterations.Text = "3";
+                input.textBoxOutputFile.Select();
+                input.textBoxOutputFile.Text = Path.Combine(work, "missing", "survey.inv");
+                input.textBoxMaxNoIterations.Select();
+                Assert.Same(input.textBoxOutputFile, input.ActiveControl);
+                Assert.NotEqual("", errors.GetError(input.textBoxOutputFile));
+                Gui.Click(start);
+                Assert.Equal("Start 3D Inversion", start.Text);
                 Assert.Null(input.runProcess);
             }
             finally

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -48,6 +49,32 @@ namespace _3dInv.Tests
         }
 
         [Fact]
+        public void EveryPointOfAUniformOrSingleLineResultIsDrawn()
+        {
+            int m = ImageLabeled.Margin;
+            frmMain main = Gui.StartMain();
+            try
+            {
+                // Where all values are equal, every cell takes the lowest colour.
+                Gui.ChooseFile(main, ResultsFilter, Uniform());
+                Assert.Equal(2, Gui.Graphs(main).Length);
+                using (Bitmap cells = new Bitmap(Path.Combine(Gui.Images, "oriGimg02_01.png")))
+                    Assert.Equal(main.hexToRGB(main.colormap[0]).ToArgb(), cells.GetPixel(m + 10, m + 10).ToArgb());
+
+                // The three points of a single line give a picture three cells wide.
+                foreach (Form graph in Gui.Graphs(main))
+                    graph.Close();
+                Gui.ChooseFile(main, ResultsFilter, Results("line", @"^\d [12] .*\n", "", "PARAMETERS=> 18", "PARAMETERS=> 6", "points=> 9", "points=> 3"));
+                using (Bitmap cells = new Bitmap(Path.Combine(Gui.Images, "oriGimg02_00.png")))
+                    Assert.Equal(new Size(3 * 20 + 2 * m, 20 + 2 * m), cells.Size);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void LabelledImageFramesThePictureWithALabelPerCell()
         {
             Bitmap picture = new Bitmap(60, 40);
@@ -72,6 +99,27 @@ namespace _3dInv.Tests
             labeled.InitializeGraph();
             labeled.CreateGraph(new Bitmap(60, 40));
             Assert.NotEqual(Color.Red.ToArgb(), labeled.GetGraph().GetPixel(m + 30, m + 20).ToArgb());
+        }
+
+        /// <summary>
+        /// data/results.inv with the value 50 at every point, layer and XYZ line.
+        /// </summary>
+        private static string Uniform()
+        {
+            return Results("uniform", @"^(\d \d) \d+ \d+$", "$1 50 50", @"^(\d \d -\d) \d+$", "$1 50");
+        }
+
+        /// <summary>
+        /// data/results.inv with each pattern, multiline, replaced by the text after it.
+        /// </summary>
+        private static string Results(string name, params string[] replacements)
+        {
+            string text = File.ReadAllText(Gui.Data("results.inv"));
+            for (int i = 0; i < replacements.Length; i += 2)
+                text = Regex.Replace(text, replacements[i], replacements[i + 1], RegexOptions.Multiline);
+            string file = Path.Combine(Path.GetTempPath(), "3dinv-" + name + ".inv");
+            File.WriteAllText(file, text);
+            return file;
         }
 
         private static bool Inked(Bitmap b, int x, int y, int w, int h)
@@ -156,6 +204,14 @@ namespace _3dInv.Tests
                     Assert.Equal(expected.G, p.clr.G);
                     Assert.Equal(expected.B, p.clr.B);
                 }
+
+                // Where all values are equal, every point takes the lowest colour.
+                Gui.ChooseFile(main, ResultsFilter, Uniform());
+                frmMain.gridPoints = null;
+                main.createGrid();
+                Assert.Equal(7 * 7 * 4, frmMain.gridPoints.Length);
+                Color lowest = main.hexToRGB(main.colormap[0]);
+                Assert.All(frmMain.gridPoints, p => Assert.Equal(new[] { lowest.R, lowest.G, lowest.B }, new[] { p.clr.R, p.clr.G, p.clr.B }));
             }
             finally
             {
