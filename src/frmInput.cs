@@ -604,9 +604,7 @@ namespace _3dInv
                 else
                 {
 	                //output to inf file
-	                string text;
-	                lock (procOutput) text = procOutput.ToString();
-	                SetControlPropertyValue(outputBox, "Text", text);
+	                SetControlPropertyValue(outputBox, "Text", OutputText());
 
 	                //Check
 	                int res = CountLinesInFile(textBoxOutputFile.Text);
@@ -631,9 +629,7 @@ namespace _3dInv
                 }
                 else
                 {
-	                string text;
-	                lock (procOutput) text = procOutput.ToString();
-	                SetControlPropertyValue(outputBox, "Text", text);
+	                SetControlPropertyValue(outputBox, "Text", OutputText());
 	                SetControlPropertyValue(frm.progressBar, "Value", frm.progressBar.Maximum);
 	                frm.Invoke((MethodInvoker)delegate { frm.barStaticItemStatus.Caption = "3dInv process executed successfully."; });
 					SetControlPropertyValue(simpleButtonStart, "Text", "Start 3D Inversion");
@@ -695,7 +691,7 @@ namespace _3dInv
 
         /// <summary>
         /// Runs on a thread-pool thread as the solver writes each stdout line; empty lines are
-        /// dropped and never take a slot. The worker reads procOutput under the same lock.
+        /// dropped and never take a slot.
         /// </summary>
         private static void procOutputHandler(object sendingProcess, DataReceivedEventArgs outLine)
         {
@@ -731,6 +727,15 @@ namespace _3dInv
                 }
             }
         }
+        /// <summary>
+        /// The solver's last lines, read under the lock that procOutputHandler writes them under.
+        /// </summary>
+        private static string OutputText()
+        {
+            lock (procOutput)
+                return procOutput.ToString();
+        }
+
         private static void sortArray(int[] arr)
         {
             for (int i = 0; i < 9; i++)
