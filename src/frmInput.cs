@@ -61,7 +61,7 @@ namespace _3dInv
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.Label labelDefineParams;
         private System.Windows.Forms.Label labelLagranianMultiplier;
-        private System.Windows.Forms.Label labelNoofLSQRIterations;
+        private System.Windows.Forms.Label labelNoofLSMRIterations;
         private System.Windows.Forms.Label labelMaxNoIterations;
         private DevExpress.XtraEditors.SimpleButton simpleButtonLF;
         private System.Windows.Forms.ErrorProvider errorProvider;
@@ -77,7 +77,7 @@ namespace _3dInv
         public System.Windows.Forms.ComboBox comboBoxDT;
         public System.Windows.Forms.ComboBox comboBoxAT;
         public System.Windows.Forms.TextBox textBoxLagranianMultiplier;
-        public System.Windows.Forms.TextBox textBoxNoLSQRIterations;
+        public System.Windows.Forms.TextBox textBoxNoLSMRIterations;
         public System.Windows.Forms.TextBox textBoxMaxNoIterations;
         public System.Windows.Forms.ComboBox comboBoxParameters;
         public System.Windows.Forms.TextBox textBoxLF;
@@ -238,9 +238,9 @@ namespace _3dInv
             errorProvider.SetError(textBoxMaxNoIterations, "");
         }
 
-        private void textBoxNoLSQRIterations_Validated(object sender, EventArgs e)
+        private void textBoxNoLSMRIterations_Validated(object sender, EventArgs e)
         {
-            errorProvider.SetError(textBoxNoLSQRIterations, "");
+            errorProvider.SetError(textBoxNoLSMRIterations, "");
         }
 
         private void comboBoxInversionType_Validated(object sender, EventArgs e)
@@ -370,10 +370,10 @@ namespace _3dInv
                     error = "Please insert a number";
                     this.errorProvider.SetError(this.textBoxMaxNoIterations, error);
                 }
-                else if (textBoxNoLSQRIterations.Text.Length == 0)
+                else if (textBoxNoLSMRIterations.Text.Length == 0)
                 {
                     error = "Please insert a number";
-                    this.errorProvider.SetError(this.textBoxNoLSQRIterations, error);
+                    this.errorProvider.SetError(this.textBoxNoLSMRIterations, error);
                 }
                 else if (textBoxLagranianMultiplier.Text.Length == 0)
                 {
@@ -448,7 +448,7 @@ namespace _3dInv
                         sw.WriteLine("$MAXIMUM_NUMBER_OF_ITERATIONS");
                         sw.WriteLine(textBoxMaxNoIterations.Text);
                         sw.WriteLine("$NUMBER_OF_LSMR_ITERATIONS");
-                        sw.WriteLine(textBoxNoLSQRIterations.Text);
+                        sw.WriteLine(textBoxNoLSMRIterations.Text);
                         sw.WriteLine("$INVERSION_TYPE_(Quasi-Newton=1,Gauss-Newton=2)");
                         if (comboBoxInversionType.Text == "Quasi-Newton")
                             sw.WriteLine("1");
@@ -577,7 +577,7 @@ namespace _3dInv
             // Progress maximum is an estimate: iterations times (layer points + LSMR iterations +
             // 10) lines. For example, 5 iterations, 200 points and 20 LSMR iterations give 5 * 230
             // = 1150.
-            int msgPointCount = Int32.Parse(textBoxMaxNoIterations.Text) * (frmMain.inlayerPoints + Int32.Parse(textBoxNoLSQRIterations.Text) + 10);
+            int msgPointCount = Int32.Parse(textBoxMaxNoIterations.Text) * (frmMain.inlayerPoints + Int32.Parse(textBoxNoLSMRIterations.Text) + 10);
             SetControlPropertyValue(frm.progressBar, "Maximum", msgPointCount);
             // Polls every 100 ms until the solver exits or a stop is requested, copying output
             // text, progress and new iteration images each pass.
@@ -1664,8 +1664,8 @@ namespace _3dInv
             this.labelDefineParams = new System.Windows.Forms.Label();
             this.labelLagranianMultiplier = new System.Windows.Forms.Label();
             this.textBoxLagranianMultiplier = new System.Windows.Forms.TextBox();
-            this.labelNoofLSQRIterations = new System.Windows.Forms.Label();
-            this.textBoxNoLSQRIterations = new System.Windows.Forms.TextBox();
+            this.labelNoofLSMRIterations = new System.Windows.Forms.Label();
+            this.textBoxNoLSMRIterations = new System.Windows.Forms.TextBox();
             this.labelMaxNoIterations = new System.Windows.Forms.Label();
             this.textBoxMaxNoIterations = new System.Windows.Forms.TextBox();
             this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
@@ -1931,8 +1931,8 @@ namespace _3dInv
             this.groupBox2.Controls.Add(this.labelDefineParams);
             this.groupBox2.Controls.Add(this.labelLagranianMultiplier);
             this.groupBox2.Controls.Add(this.textBoxLagranianMultiplier);
-            this.groupBox2.Controls.Add(this.labelNoofLSQRIterations);
-            this.groupBox2.Controls.Add(this.textBoxNoLSQRIterations);
+            this.groupBox2.Controls.Add(this.labelNoofLSMRIterations);
+            this.groupBox2.Controls.Add(this.textBoxNoLSMRIterations);
             this.groupBox2.Controls.Add(this.labelMaxNoIterations);
             this.groupBox2.Controls.Add(this.textBoxMaxNoIterations);
             this.groupBox2.Font = new System.Drawing.Font("Trebuchet MS", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
@@ -2039,26 +2039,26 @@ namespace _3dInv
             this.textBoxLagranianMultiplier.Validating += new System.ComponentModel.CancelEventHandler(this.textBoxLagranianMultiplier_Validating);
             this.textBoxLagranianMultiplier.Validated += new System.EventHandler(this.textBoxLagranianMultiplier_Validated);
             // 
-            // labelNoofLSQRIterations
+            // labelNoofLSMRIterations
             // 
-            this.labelNoofLSQRIterations.AutoSize = true;
-            this.labelNoofLSQRIterations.Font = new System.Drawing.Font("Trebuchet MS", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
-            this.labelNoofLSQRIterations.Location = new System.Drawing.Point(6, 62);
-            this.labelNoofLSQRIterations.Name = "labelNoofLSQRIterations";
-            this.labelNoofLSQRIterations.Size = new System.Drawing.Size(145, 16);
-            this.labelNoofLSQRIterations.TabIndex = 3;
-            this.labelNoofLSQRIterations.Text = "Number of LSMR Iterations:";
+            this.labelNoofLSMRIterations.AutoSize = true;
+            this.labelNoofLSMRIterations.Font = new System.Drawing.Font("Trebuchet MS", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
+            this.labelNoofLSMRIterations.Location = new System.Drawing.Point(6, 62);
+            this.labelNoofLSMRIterations.Name = "labelNoofLSMRIterations";
+            this.labelNoofLSMRIterations.Size = new System.Drawing.Size(145, 16);
+            this.labelNoofLSMRIterations.TabIndex = 3;
+            this.labelNoofLSMRIterations.Text = "Number of LSMR Iterations:";
             // 
-            // textBoxNoLSQRIterations
+            // textBoxNoLSMRIterations
             // 
-            this.textBoxNoLSQRIterations.Font = new System.Drawing.Font("Trebuchet MS", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
-            this.textBoxNoLSQRIterations.Location = new System.Drawing.Point(174, 58);
-            this.textBoxNoLSQRIterations.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.textBoxNoLSQRIterations.Name = "textBoxNoLSQRIterations";
-            this.textBoxNoLSQRIterations.Size = new System.Drawing.Size(65, 20);
-            this.textBoxNoLSQRIterations.TabIndex = 11;
-            this.textBoxNoLSQRIterations.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_KeyPress);
-            this.textBoxNoLSQRIterations.Validated += new System.EventHandler(this.textBoxNoLSQRIterations_Validated);
+            this.textBoxNoLSMRIterations.Font = new System.Drawing.Font("Trebuchet MS", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(161)));
+            this.textBoxNoLSMRIterations.Location = new System.Drawing.Point(174, 58);
+            this.textBoxNoLSMRIterations.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.textBoxNoLSMRIterations.Name = "textBoxNoLSMRIterations";
+            this.textBoxNoLSMRIterations.Size = new System.Drawing.Size(65, 20);
+            this.textBoxNoLSMRIterations.TabIndex = 11;
+            this.textBoxNoLSMRIterations.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_KeyPress);
+            this.textBoxNoLSMRIterations.Validated += new System.EventHandler(this.textBoxNoLSMRIterations_Validated);
             // 
             // labelMaxNoIterations
             // 

@@ -359,8 +359,8 @@ namespace _3dInv
                 }
                 else if (line.Equals("$NUMBER_OF_LSMR_ITERATIONS"))
                 {
-                    frm.textBoxNoLSQRIterations.Text = sr.ReadLine();
-                    frm.textBoxNoLSQRIterations.Select();
+                    frm.textBoxNoLSMRIterations.Text = sr.ReadLine();
+                    frm.textBoxNoLSMRIterations.Select();
                 }
                 else if (line.Equals("$INVERSION_TYPE_(Quasi-Newton=1,Gauss-Newton=2)"))
                 {

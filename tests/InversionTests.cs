@@ -44,7 +44,7 @@ namespace _3dInv.Tests
             input.textBoxInputFile.Text = Gui.Data("survey.dat");
             input.textBoxOutputFile.Text = Path.GetFullPath("survey.inv");
             input.textBoxMaxNoIterations.Text = iterations.ToString();
-            input.textBoxNoLSQRIterations.Text = "3";
+            input.textBoxNoLSMRIterations.Text = "3";
             input.textBoxLagranianMultiplier.Text = "0.5";
             return input;
         }
@@ -133,14 +133,14 @@ namespace _3dInv.Tests
                 Assert.Null(input.runProcess);
 
                 input.textBoxProbesX.Text = "3";
-                input.textBoxNoLSQRIterations.Text = "";
+                input.textBoxNoLSMRIterations.Text = "";
                 Gui.Click(start);
-                Assert.Equal("Please insert a number", errors.GetError(input.textBoxNoLSQRIterations));
+                Assert.Equal("Please insert a number", errors.GetError(input.textBoxNoLSMRIterations));
                 Assert.Null(input.runProcess);
 
                 // An output file in a folder that does not exist: leaving the box keeps the focus
                 // there, and Start starts nothing.
-                input.textBoxNoLSQRIterations.Text = "3";
+                input.textBoxNoLSMRIterations.Text = "3";
                 input.textBoxOutputFile.Select();
                 input.textBoxOutputFile.Text = Path.Combine(work, "missing", "survey.inv");
                 input.textBoxMaxNoIterations.Select();
@@ -234,7 +234,7 @@ namespace _3dInv.Tests
 
                 Assert.Equal(new[] { "4", "5", "6", "40", Gui.Data("survey.dat"), output, "7", "8", "0.25", parameters },
                     new[] { input.textBoxProbesX, input.textBoxProbesY, input.textBoxProbesZ, input.textBoxMeasurements, input.textBoxInputFile,
-                        input.textBoxOutputFile, input.textBoxMaxNoIterations, input.textBoxNoLSQRIterations, input.textBoxLagranianMultiplier, input.textBoxLF }.Select(t => t.Text));
+                        input.textBoxOutputFile, input.textBoxMaxNoIterations, input.textBoxNoLSMRIterations, input.textBoxLagranianMultiplier, input.textBoxLF }.Select(t => t.Text));
                 Assert.Equal(new[] { "Res (Ohms)", "3 Electrode", "Quasi-Newton", "User" },
                     new[] { input.comboBoxDT, input.comboBoxAT, input.comboBoxInversionType, input.comboBoxParameters }.Select(c => c.Text));
                 Assert.Equal("Data loaded successfully.", Gui.Status(main));
