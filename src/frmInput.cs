@@ -42,7 +42,6 @@ namespace _3dInv
 
         public int iterationNo, nextIterationLineCnt;
 
-        //procOutputLengths
         private static int[] procOutputLengths;
 
         private System.Windows.Forms.GroupBox groupBoxProbes;
@@ -577,8 +576,8 @@ namespace _3dInv
             // Progress maximum is an estimate: iterations times (layer points + LSMR iterations +
             // 10) lines. For example, 5 iterations, 200 points and 20 LSMR iterations give 5 * 230
             // = 1150.
-            int msgPointCount = Int32.Parse(textBoxMaxNoIterations.Text) * (frmMain.inlayerPoints + Int32.Parse(textBoxNoLSMRIterations.Text) + 10);
-            SetControlPropertyValue(frm.progressBar, "Maximum", msgPointCount);
+            int expectedLineCount = Int32.Parse(textBoxMaxNoIterations.Text) * (frmMain.inlayerPoints + Int32.Parse(textBoxNoLSMRIterations.Text) + 10);
+            SetControlPropertyValue(frm.progressBar, "Maximum", expectedLineCount);
             // Polls every 100 ms until the solver exits or a stop is requested, copying output
             // text, progress and new iteration images each pass.
             while (!proc.HasExited)
@@ -607,11 +606,11 @@ namespace _3dInv
 	                SetControlPropertyValue(outputBox, "Text", OutputText());
 
 	                //Check
-	                int res = CountLinesInFile(textBoxOutputFile.Text);
+	                int linesWritten = CountLinesInFile(textBoxOutputFile.Text);
 	                // The value is only set while it is below the estimated maximum, because
 	                // ProgressBar throws when Value exceeds Maximum.
-	                if (res < msgPointCount)
-		                SetControlPropertyValue(frm.progressBar, "Value", res);
+	                if (linesWritten < expectedLineCount)
+		                SetControlPropertyValue(frm.progressBar, "Value", linesWritten);
 	                imageResults(textBoxOutputFile.Text);
 	                System.Threading.Thread.Sleep(100);
                 }
@@ -722,7 +721,7 @@ namespace _3dInv
                         procOutput.Remove(0, procOutputLengths[0]);
                         // Moves every slot one place left and frees the last slot for the next
                         // line.
-                        sortArray(procOutputLengths);
+                        shiftArray(procOutputLengths);
                     }
                 }
             }
@@ -736,7 +735,7 @@ namespace _3dInv
                 return procOutput.ToString();
         }
 
-        private static void sortArray(int[] arr)
+        private static void shiftArray(int[] arr)
         {
             for (int i = 0; i < 9; i++)
                 arr[i] = arr[i + 1];
@@ -1114,7 +1113,7 @@ namespace _3dInv
 
 
                 /* Pixels rendering */
-                int pixelSize = 1, pixelSize2 = 1, count = 0, startHeight;
+                int blockX = 1, blockY = 1, count = 0, startHeight;
 
                 startHeight = height - 1;
                 // Fills the small bitmap bottom-up, taking points in order width at a time, so it
@@ -1132,8 +1131,8 @@ namespace _3dInv
                 // Walks the 20x scaled image and, when it reaches the next block anchor, paints a
                 // 20x20 block for the next point. Anchors move right 20 at a time, then to the
                 // next block row down.
-                pixelSize = 19;
-                pixelSize2 = height * 20 - 21;
+                blockX = 19;
+                blockY = height * 20 - 21;
 
                 count = 0;
                 startHeight = height * 20 - 1;
@@ -1142,18 +1141,18 @@ namespace _3dInv
                     for (var w = 0; w < width * 20; w++)
                     {
                         //the point matches the center 20x20 pointed by* in the mini-matrix below
-                        if (w == pixelSize && startHeight == pixelSize2)
+                        if (w == blockX && startHeight == blockY)
                         {
-                            if (pixelSize == width * 20 - 1)
+                            if (blockX == width * 20 - 1)
                             {
-                                pixelSize = 19;
-                                if (pixelSize2 == 19)
-                                    pixelSize2 = 0;
+                                blockX = 19;
+                                if (blockY == 19)
+                                    blockY = 0;
                                 else
-                                    pixelSize2 -= 20;
+                                    blockY -= 20;
                             }
                             else
-                                pixelSize += 20;
+                                blockX += 20;
                             /*
                              *  * * * * * * * * * *
                                 * * * * * * * * * *

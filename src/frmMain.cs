@@ -214,9 +214,9 @@ namespace _3dInv
             if (frm == null)
             {
                 // not open, create and show it
-                frmInput cwMdiChild1 = new frmInput();
-                cwMdiChild1.MdiParent = (System.Windows.Forms.Form)this;
-                cwMdiChild1.Show();
+                frmInput child = new frmInput();
+                child.MdiParent = (System.Windows.Forms.Form)this;
+                child.Show();
             }
             else
             {
@@ -253,10 +253,10 @@ namespace _3dInv
             {
                 if (frm == null)
                 {
-                    frmInput cwMdiChild1 = new frmInput();
-                    cwMdiChild1.MdiParent = (System.Windows.Forms.Form)this;
-                    cwMdiChild1.Show();
-                    ReadData(cwMdiChild1);
+                    frmInput child = new frmInput();
+                    child.MdiParent = (System.Windows.Forms.Form)this;
+                    child.Show();
+                    ReadData(child);
                 }
                 else
                 {
@@ -268,11 +268,11 @@ namespace _3dInv
             {
                 // A temporary input form is created only to run imageResults on the chosen file,
                 // and is closed right after.
-                frmInput cwMdiChild1 = new frmInput();
-                cwMdiChild1.MdiParent = (System.Windows.Forms.Form)this;
+                frmInput child = new frmInput();
+                child.MdiParent = (System.Windows.Forms.Form)this;
                 outFilename = openFileDialog.FileName;
-                cwMdiChild1.imageResults(outFilename);
-                cwMdiChild1.Close();
+                child.imageResults(outFilename);
+                child.Close();
                 
                 // The 3D graph can only be built once a results file has set outFilename.
                 if(!barSubItemGraph3D.Enabled)
