@@ -981,7 +981,7 @@ namespace _3dInv
                                         line_2 = sr2.ReadLine();
                                         line_2 = sr2.ReadLine();
                                         string[] arr_rms = line_2.Split(' ');
-                                        rms = (float) float.Parse(arr_rms[arr_rms.Length - 2]);
+                                        rms = float.Parse(arr_rms[arr_rms.Length - 2]);
 
                                         //create image
                                         int xPoints = 1, yPoints = 1;
@@ -1105,7 +1105,7 @@ namespace _3dInv
                     // Scales the value into 0..100 for the colormap. For example min 1, max 3 and
                     // value 2 give 50. If max equals min, every value takes 0.
                     controlPoints[i, 2] = maxValue > minValue ? Math.Abs(inputZ[i] - minValue) * 255 / (maxValue - minValue) : 0;
-                    controlPoints[i, 2] = (float)((controlPoints[i, 2] * 100.0f) / 255.0f);
+                    controlPoints[i, 2] = (controlPoints[i, 2] * 100.0f) / 255.0f;
                     Color pixelColor = new Color();
                     pixelColor = hexToRGB(colormap[(int)(controlPoints[i, 2])]);
                     pointColors[i, layer] = System.Windows.Media.Color.FromArgb(pixelColor.A, pixelColor.R, pixelColor.G, pixelColor.B);
@@ -1537,13 +1537,13 @@ namespace _3dInv
             if (this.MdiParent.InvokeRequired)
             {
                 createGraphCallBack CallBack = new createGraphCallBack(createGraph);
-                this.Invoke((Delegate)CallBack, new object[] { iter, min, max, inX, inY, inZlog, xPoints, yPoints });
+                this.Invoke(CallBack, new object[] { iter, min, max, inX, inY, inZlog, xPoints, yPoints });
             }
             else
             {
                 frmGraph frmG;
                 frmG = new frmGraph(iter, frmInput.rms, min, max, inX, inY, inZlog, xPoints, yPoints);
-                frmG.MdiParent = (frmMain)this.MdiParent;
+                frmG.MdiParent = this.MdiParent;
                 frmG.Show();
             }
         }

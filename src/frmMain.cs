@@ -215,7 +215,7 @@ namespace _3dInv
             {
                 // not open, create and show it
                 frmInput child = new frmInput();
-                child.MdiParent = (System.Windows.Forms.Form)this;
+                child.MdiParent = this;
                 child.Show();
             }
             else
@@ -254,7 +254,7 @@ namespace _3dInv
                 if (frm == null)
                 {
                     frmInput child = new frmInput();
-                    child.MdiParent = (System.Windows.Forms.Form)this;
+                    child.MdiParent = this;
                     child.Show();
                     ReadData(child);
                 }
@@ -269,7 +269,7 @@ namespace _3dInv
                 // A temporary input form is created only to run imageResults on the chosen file,
                 // and is closed right after.
                 frmInput child = new frmInput();
-                child.MdiParent = (System.Windows.Forms.Form)this;
+                child.MdiParent = this;
                 outFilename = openFileDialog.FileName;
                 child.imageResults(outFilename);
                 child.Close();
@@ -620,7 +620,7 @@ namespace _3dInv
                             // Maps v linearly onto colormap indices 0 to 100; the *255 and /255
                             // cancel out. For example, with vMin 1, vMax 3 and v 2, the index is 1
                             // / 2 * 100 = 50. If vMax equals vMin, the index is 0.
-                            int ptIndexX = vMax > vMin ? (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
+                            int ptIndexX = vMax > vMin ? (int)(Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
                             clrX = hexToRGB(colormap[ptIndexX]);
                             tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
@@ -696,7 +696,7 @@ namespace _3dInv
                                 tempX.v = gridPointsTemp[j, k].v + (dif * l);
 
                                 Color clrX = new Color();
-                                int ptIndexX = vMax > vMin ? (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
+                                int ptIndexX = vMax > vMin ? (int)(Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
                                 clrX = hexToRGB(colormap[ptIndexX]);
                                 tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
@@ -732,7 +732,7 @@ namespace _3dInv
                                 tempX.v = gridPointsTemp[j, k].v + (dif * l);
 
                                 Color clrX = new Color();
-                                int ptIndexX = vMax > vMin ? (int)((float)Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
+                                int ptIndexX = vMax > vMin ? (int)(Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
                                 clrX = hexToRGB(colormap[ptIndexX]);
                                 tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
@@ -838,7 +838,7 @@ namespace _3dInv
             createGrid();
             frm3DGraph frm = new frm3DGraph();
 
-            frm.MdiParent = (System.Windows.Forms.Form)this;
+            frm.MdiParent = this;
             frm.Show();
             MainPanel.Visible = false;
             // Disabled until another results file is loaded, which enables it again.
@@ -855,7 +855,7 @@ namespace _3dInv
             createGrid();
             frm3DGraph frm = new frm3DGraph();
 
-            frm.MdiParent = (System.Windows.Forms.Form)this;
+            frm.MdiParent = this;
             frm.Show();
             MainPanel.Visible = false;
             barSubItemGraph3D.Enabled = false;
@@ -871,7 +871,7 @@ namespace _3dInv
             createGrid(); 
             frm3DGraph frm = new frm3DGraph();
 
-            frm.MdiParent = (System.Windows.Forms.Form)this;
+            frm.MdiParent = this;
             frm.Show();
             MainPanel.Visible = false;
             barSubItemGraph3D.Enabled = false;
@@ -887,7 +887,7 @@ namespace _3dInv
             createGrid(); 
             frm3DGraph frm = new frm3DGraph();
 
-            frm.MdiParent = (System.Windows.Forms.Form)this;
+            frm.MdiParent = this;
             frm.Show();
             MainPanel.Visible = false;
             barSubItemGraph3D.Enabled = false;
