@@ -213,7 +213,6 @@ namespace _3dInv
         }
         public void OnViewportMouseUp(object sender, MouseButtonEventArgs args) 
         {
-            System.Windows.Point Point = args.GetPosition(viewport);
             if (args.ChangedButton == System.Windows.Input.MouseButton.Left)
                 this.m_transformMatrix.OnLBtnUp();       
         }
@@ -233,8 +232,7 @@ namespace _3dInv
             transform_3DGroup.Children.Add(new MatrixTransform3D(m_transformMatrix.m_totalMatrix));
             // The status bar is reached through the foreground window. When that window is not
             // inside a frmMain, form is null and no status is shown.
-            IntPtr intPtr = GetForegroundWindow();
-            frmMain form = (frmMain)frmMain.FromChildHandle(intPtr);
+            frmMain form = (frmMain)frmMain.FromChildHandle(GetForegroundWindow());
             if (form != null)
             {
                 form.barStaticItemStatus.Caption = "3D Graph rendered.";
@@ -290,8 +288,7 @@ namespace _3dInv
                 stream.Close();
                 File.WriteAllBytes(dialog.FileName, stream.ToArray());
 
-                IntPtr intPtr = GetForegroundWindow();
-                frmMain form = (frmMain)frmMain.FromChildHandle(intPtr);
+                frmMain form = (frmMain)frmMain.FromChildHandle(GetForegroundWindow());
                 if (form != null)
                 {
                     form.barStaticItemStatus.Caption = "Image saved successfully.";
@@ -305,8 +302,7 @@ namespace _3dInv
         /// </summary>
         private void sliderMin_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            IntPtr intPtr = GetForegroundWindow();
-            frmMain form = (frmMain)frmMain.FromChildHandle(intPtr);
+            frmMain form = (frmMain)frmMain.FromChildHandle(GetForegroundWindow());
             if (form != null)
             {
                 form.barStaticItemStatus.Caption = "Rendering 3D Graph, please wait...";
@@ -322,8 +318,7 @@ namespace _3dInv
 
         private void sliderMax_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            IntPtr intPtr = GetForegroundWindow();
-            frmMain form = (frmMain)frmMain.FromChildHandle(intPtr);
+            frmMain form = (frmMain)frmMain.FromChildHandle(GetForegroundWindow());
             if (form != null)
             {
                 form.barStaticItemStatus.Caption = "Rendering 3D Graph, please wait...";
@@ -389,8 +384,7 @@ namespace _3dInv
             double MIN = Double.Parse(string.Format("{0:0.##}", Math.Pow(10, sliderMin.Minimum)));
             if (maxValue <= MAX && minValue >= MIN && Math.Min(minValue, maxValue) > 0)
             {
-                IntPtr intPtr = GetForegroundWindow();
-                frmMain form = (frmMain)frmMain.FromChildHandle(intPtr);
+                frmMain form = (frmMain)frmMain.FromChildHandle(GetForegroundWindow());
                 if (form != null)
                 {
                     form.barStaticItemStatus.Caption = "Rendering 3D Graph, please wait...";

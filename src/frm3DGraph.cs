@@ -16,8 +16,7 @@ namespace _3dInv
 
         private frmMain GetFrmParent()
         {
-            frmMain frm = (frmMain)this.MdiParent;
-            return frm;
+            return (frmMain)this.MdiParent;
         }
 
         private void frm3DGraph_FormClosed(object sender, FormClosedEventArgs e)

@@ -62,8 +62,7 @@ namespace _3dInv
 
         private frmMain GetFrmParent()
         {
-            frmMain frm = (frmMain)this.MdiParent;
-            return frm;
+            return (frmMain)this.MdiParent;
         }
 
         /// <summary>

@@ -91,8 +91,7 @@ namespace _3dInv
 
         private frmMain GetFrmParent()
         {
-            frmMain frm = (frmMain)this.MdiParent;
-            return frm;
+            return (frmMain)this.MdiParent;
         }
 
         private void frmInput_Load(object sender, EventArgs e)
@@ -199,15 +198,13 @@ namespace _3dInv
         private void textBoxLagranianMultiplier_Validating(object sender, CancelEventArgs e)
         {
             float result;
-            string error;
             if (textBoxLagranianMultiplier.TextLength > 0)
             {
                 if (!float.TryParse(textBoxLagranianMultiplier.Text, out result) || result < 0)
                 {
                     e.Cancel = true;
                     textBoxLagranianMultiplier.Select(0, textBoxLagranianMultiplier.Text.Length);
-                    error = "Only float number is allowed";
-                    this.errorProvider.SetError(this.textBoxLagranianMultiplier, error);
+                    this.errorProvider.SetError(this.textBoxLagranianMultiplier, "Only float number is allowed");
                 }
             }
         }
@@ -297,9 +294,8 @@ namespace _3dInv
 
             if (simpleButtonStart.Text == "Start 3D Inversion")
             {
-                Form[] childForm = MdiParent.MdiChildren;
                 // Graphs from a previous run are closed before starting a new one.
-                foreach (var item in childForm)
+                foreach (var item in MdiParent.MdiChildren)
                 {
                     if (item.GetType().Equals(typeof(frmGraph)))
                     {
@@ -586,8 +582,7 @@ namespace _3dInv
                 {
                     // Killing cmd does not end the solver it launched, so any process named
                     // 3dinv72 is killed by name first; cmd may end with it.
-                    Process[] procs = Process.GetProcesses();
-                    foreach (Process prc in procs)
+                    foreach (Process prc in Process.GetProcesses())
                     {
                         if (prc.ProcessName == "3dinv72")
                             prc.Kill();
@@ -655,9 +650,7 @@ namespace _3dInv
                 }
                 else
                 {
-                    Type t = oControl.GetType();
-                    PropertyInfo[] props = t.GetProperties();
-                    foreach (PropertyInfo prop in props)
+                    foreach (PropertyInfo prop in oControl.GetType().GetProperties())
                     {
                         if (prop.Name.ToUpper() == propName.ToUpper())
                             prop.SetValue(oControl, propValue, null);
@@ -758,14 +751,12 @@ namespace _3dInv
                 if (!cFi.Exists)
                 {
                     e.Cancel = true;
-                    string error = "The specified file does not exist";
-                    this.errorProvider.SetError(this.textBoxInputFile, error);
+                    this.errorProvider.SetError(this.textBoxInputFile, "The specified file does not exist");
                 }
                 else
                 {
                     e.Cancel = false;
-                    string error = "";
-                    this.errorProvider.SetError(this.textBoxInputFile, error);
+                    this.errorProvider.SetError(this.textBoxInputFile, "");
                 }
             }
         }
@@ -819,14 +810,12 @@ namespace _3dInv
                 if (!cFi.Exists)
                 {
                     e.Cancel = true;
-                    string error = "The specified file does not exist";
-                    this.errorProvider.SetError(this.textBoxLF, error);
+                    this.errorProvider.SetError(this.textBoxLF, "The specified file does not exist");
                 }
                 else
                 {
                     e.Cancel = false;
-                    string error = "";
-                    this.errorProvider.SetError(this.textBoxLF, error);
+                    this.errorProvider.SetError(this.textBoxLF, "");
                 }
             }
         }
@@ -1106,8 +1095,7 @@ namespace _3dInv
                     // value 2 give 50. If max equals min, every value takes 0.
                     controlPoints[i, 2] = maxValue > minValue ? Math.Abs(inputZ[i] - minValue) * 255 / (maxValue - minValue) : 0;
                     controlPoints[i, 2] = (controlPoints[i, 2] * 100.0f) / 255.0f;
-                    Color pixelColor = new Color();
-                    pixelColor = hexToRGB(colormap[(int)(controlPoints[i, 2])]);
+                    Color pixelColor = hexToRGB(colormap[(int)(controlPoints[i, 2])]);
                     pointColors[i, layer] = System.Windows.Media.Color.FromArgb(pixelColor.A, pixelColor.R, pixelColor.G, pixelColor.B);
                 }
 
@@ -1501,9 +1489,7 @@ namespace _3dInv
 
                 m.Factor = weight - 8;
 
-                img = Convolution3x3(img, m);
-
-                return img;
+                return Convolution3x3(img, m);
             }
         }
 
@@ -1541,8 +1527,7 @@ namespace _3dInv
             }
             else
             {
-                frmGraph frmG;
-                frmG = new frmGraph(iter, frmInput.rms, min, max, inX, inY, inZlog, xPoints, yPoints);
+                frmGraph frmG = new frmGraph(iter, frmInput.rms, min, max, inX, inY, inZlog, xPoints, yPoints);
                 frmG.MdiParent = this.MdiParent;
                 frmG.Show();
             }

@@ -473,9 +473,7 @@ namespace _3dInv
                                 // v holds log10 of the fourth column, so that value must be
                                 // positive for v to be finite. Parsing depends on the en-US
                                 // culture set in the constructor, so '.' is the decimal separator.
-                                gPointItem test = new gPointItem((float)Double.Parse(sbx[0]), (float)Double.Parse(sbx[1]), (float)Double.Parse(sbx[2]), (float)Math.Log10(Double.Parse(sbx[3])), pointColors[k, l]);
-
-                                ar[k, l] = test;
+                                ar[k, l] = new gPointItem((float)Double.Parse(sbx[0]), (float)Double.Parse(sbx[1]), (float)Double.Parse(sbx[2]), (float)Math.Log10(Double.Parse(sbx[3])), pointColors[k, l]);
                                 k++;
                             }
                         }
@@ -579,9 +577,7 @@ namespace _3dInv
                     }
                 }
 
-                gPointItem[] xyzmap = createPointArray(zyxmap2);
-
-                gridPoints = xyzmap;
+                gridPoints = createPointArray(zyxmap2);
             }
         }
 
@@ -616,12 +612,11 @@ namespace _3dInv
                             tempX.z = gridPointsTemp[j].z + (zff * l);
                             tempX.v = gridPointsTemp[j].v + (dif * l);
 
-                            Color clrX = new Color();
                             // Maps v linearly onto colormap indices 0 to 100; the *255 and /255
                             // cancel out. For example, with vMin 1, vMax 3 and v 2, the index is 1
                             // / 2 * 100 = 50. If vMax equals vMin, the index is 0.
                             int ptIndexX = vMax > vMin ? (int)(Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
-                            clrX = hexToRGB(colormap[ptIndexX]);
+                            Color clrX = hexToRGB(colormap[ptIndexX]);
                             tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
                             gridPointsTemp_n[i] = tempX;
@@ -650,8 +645,7 @@ namespace _3dInv
             }
 
             ll.RemoveRange(tempL, gridPointsTemp_n.Length - tempL);
-            gridPointsTemp_n = ll.ToArray();
-            return gridPointsTemp_n;
+            return ll.ToArray();
         }
 
         /// <summary>
@@ -695,9 +689,8 @@ namespace _3dInv
                                 tempX.z = gridPointsTemp[j, k].z;
                                 tempX.v = gridPointsTemp[j, k].v + (dif * l);
 
-                                Color clrX = new Color();
                                 int ptIndexX = vMax > vMin ? (int)(Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
-                                clrX = hexToRGB(colormap[ptIndexX]);
+                                Color clrX = hexToRGB(colormap[ptIndexX]);
                                 tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
                                 gridPointsTemp_n[l2] = tempX;
@@ -731,9 +724,8 @@ namespace _3dInv
                                 tempX.z = gridPointsTemp[j, k].z;
                                 tempX.v = gridPointsTemp[j, k].v + (dif * l);
 
-                                Color clrX = new Color();
                                 int ptIndexX = vMax > vMin ? (int)(Math.Abs(tempX.v - vMin) * 255 / (vMax - vMin) * 100 / 255) : 0;
-                                clrX = hexToRGB(colormap[ptIndexX]);
+                                Color clrX = hexToRGB(colormap[ptIndexX]);
                                 tempX.clr = System.Windows.Media.Color.FromArgb(clrX.A, clrX.R, clrX.G, clrX.B);
 
                                 gridPointsTemp_n[l2] = tempX;
@@ -776,8 +768,7 @@ namespace _3dInv
             }
 
             ll.RemoveRange(index, gridPointsTemp_n.Length - index);
-            gridPointsTemp_n = ll.ToArray();
-            return gridPointsTemp_n;
+            return ll.ToArray();
         }
 
         /// <summary>
@@ -821,9 +812,7 @@ namespace _3dInv
             int g = hexToG(hex);
             int b = hexToB(hex);
 
-            Color ret = Color.FromArgb(r, g, b);
-
-            return ret;
+            return Color.FromArgb(r, g, b);
         }
 
         #region"3D Graph"
