@@ -11,7 +11,7 @@ namespace _3dInv
     public class ImageLabeled
     {
         public const int Margin = 30;
-        private const int CellSize = 20;
+        public const int CellSize = 20;
 
         private float xSlice, ySlice;
         private int width, height;

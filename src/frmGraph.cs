@@ -112,12 +112,12 @@ namespace _3dInv
         {
             int layer = (int)((PictureBox)sender).Tag;
             int px = e.X - ImageLabeled.Margin, py = e.Y - ImageLabeled.Margin;
-            if (px < 0 || py < 0 || px >= xPoints * 20 || py >= yPoints * 20)
+            if (px < 0 || py < 0 || px >= xPoints * ImageLabeled.CellSize || py >= yPoints * ImageLabeled.CellSize)
             {
                 labelReadout.Text = "";
                 return;
             }
-            int point = (yPoints - 1 - py / 20) * xPoints + px / 20;
+            int point = (yPoints - 1 - py / ImageLabeled.CellSize) * xPoints + px / ImageLabeled.CellSize;
             labelReadout.Text = "x: " + inX[point] + "   y: " + inY[point] + "   value: " + Math.Pow(10, inZlog[point, layer]).ToString("0.##");
         }
 

@@ -1502,7 +1502,7 @@ namespace _3dInv
 
             public ConvolutionMatrix(int size)
             {
-                MatrixSize = 3;
+                MatrixSize = size;
                 Matrix = new double[size, size];
             }
 
