@@ -73,8 +73,8 @@ namespace _3dInv
             // already has a slot in the viewport before any selection is made.
             m_selectRect.SetRect(new Point(-0.5, -0.5), new Point(-0.5, -0.5));
             Model3D cModel3D = new Model3D();
-            ArrayList cArrayList4 = m_selectRect.GetMeshes();  // the array list of meshes for ViewportRect
-            m_nRectModelIndex = cModel3D.UpdateModel(cArrayList4, null, m_nRectModelIndex, viewport);
+            ArrayList rectMeshes = m_selectRect.GetMeshes();  // the array list of meshes for ViewportRect
+            m_nRectModelIndex = cModel3D.UpdateModel(rectMeshes, null, m_nRectModelIndex, viewport);
 
             // The default of 1000 is replaced by the grid size. Null entries are counted too,
             // because the plot loops use index i directly.
@@ -112,11 +112,11 @@ namespace _3dInv
             }
             m_3dChart.GetDataRange();
             m_3dChart.SetAxes();
-            ArrayList cArrayList1 = ((ScatterChart3D)m_3dChart).GetMeshes();
+            ArrayList meshes = ((ScatterChart3D)m_3dChart).GetMeshes();
             Model3D cModel3D = new Model3D();
             // The returned index is stored because TransformChart looks the model up in
             // viewport.Children by it.
-            m_nChartModelIndex = cModel3D.UpdateModel(cArrayList1, null, m_nChartModelIndex, viewport);
+            m_nChartModelIndex = cModel3D.UpdateModel(meshes, null, m_nChartModelIndex, viewport);
 
             float xa = m_3dChart.XMin();
             float xb = m_3dChart.XMax();
@@ -162,21 +162,21 @@ namespace _3dInv
             // cover all points and filtering does not rescale the view.
             m_3dChart.GetDataRange();
             m_3dChart.SetAxes();
-            ArrayList cArrayList1 = ((ScatterChart3D)m_3dChart).GetMeshes();
+            ArrayList meshes = ((ScatterChart3D)m_3dChart).GetMeshes();
 
             //Remove transparent color objects
-            object[] arrayTemp = cArrayList1.ToArray();
+            object[] arrayTemp = meshes.ToArray();
             for (int i = 0; i < arrayTemp.Length; i++)
             {
                 Mesh3D mesh = (Mesh3D)arrayTemp[i];
                 // Only the first vertex colour is tested, which relies on each mesh having a
                 // single colour.
                 if(mesh.GetColor(0) == System.Windows.Media.Colors.Transparent)
-                    cArrayList1.Remove(mesh);
+                    meshes.Remove(mesh);
             }
 
             Model3D cModel3D = new Model3D();
-            m_nChartModelIndex = cModel3D.UpdateModel(cArrayList1, null, m_nChartModelIndex, viewport);
+            m_nChartModelIndex = cModel3D.UpdateModel(meshes, null, m_nChartModelIndex, viewport);
 
             float xa = m_3dChart.XMin();
             float xb = m_3dChart.XMax();

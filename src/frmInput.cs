@@ -955,13 +955,13 @@ namespace _3dInv
                                                 }
                                             }
 
-                                            for (int count_2 = 0; count_2 < layers; count_2++)
+                                            for (int layer = 0; layer < layers; layer++)
                                             {
-                                                z[pointCount, count_2] = float.Parse(arr[count_2 + 2]);
+                                                z[pointCount, layer] = float.Parse(arr[layer + 2]);
                                                 // Colours use log10 of the value. Zero or negative
                                                 // values give -infinity or NaN and affect the min
                                                 // and max.
-                                                zlog[pointCount, count_2] = (float) Math.Log10(double.Parse(arr[count_2 + 2]));
+                                                zlog[pointCount, layer] = (float) Math.Log10(double.Parse(arr[layer + 2]));
                                             }
                                             pointCount++;
                                         }
@@ -996,15 +996,15 @@ namespace _3dInv
 
                                         // Every layer uses the same log min and max, so colours
                                         // can be compared across layers.
-                                        for (int count_2 = 0; count_2 < layers; count_2++)
+                                        for (int layer = 0; layer < layers; layer++)
                                         {
                                             if (flagStop) break;
                                             float[] imgZ = new float[layerPoints];
-                                            for (int cn = 0; cn < layerPoints; cn++)
-                                                imgZ[cn] = zlog[cn, count_2];
+                                            for (int point = 0; point < layerPoints; point++)
+                                                imgZ[point] = zlog[point, layer];
 
-                                            ImgGenerator imgGen = new ImgGenerator(layerPoints, izMin, izMax, xPoints, yPoints, Application.StartupPath + "/images/", "img" + (counter - 1).ToString("00") + "_" + count_2.ToString("00") + ".png");
-                                            imgGen.GenerateBitmap(x, y, imgZ, count_2);
+                                            ImgGenerator imgGen = new ImgGenerator(layerPoints, izMin, izMax, xPoints, yPoints, Application.StartupPath + "/images/", "img" + (counter - 1).ToString("00") + "_" + layer.ToString("00") + ".png");
+                                            imgGen.GenerateBitmap(x, y, imgZ, layer);
                                             imgGen.writeBitmap();
                                         }
                                         // minZ and maxZ are truncated to int for the graph.

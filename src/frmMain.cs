@@ -460,7 +460,7 @@ namespace _3dInv
                                 line = sr.ReadLine();
                                 // Fields must be separated by single spaces. Consecutive spaces
                                 // create empty fields and shift the indices used below.
-                                string[] sbx = line.Split(new char[] { ' ' });
+                                string[] fields = line.Split(new char[] { ' ' });
 
                                 // Points are filled layer by layer. When k reaches
                                 // frmInput.layerPoints, the next reading starts a new layer.
@@ -473,7 +473,7 @@ namespace _3dInv
                                 // v holds log10 of the fourth column, so that value must be
                                 // positive for v to be finite. Parsing depends on the en-US
                                 // culture set in the constructor, so '.' is the decimal separator.
-                                ar[k, l] = new gPointItem((float)Double.Parse(sbx[0]), (float)Double.Parse(sbx[1]), (float)Double.Parse(sbx[2]), (float)Math.Log10(Double.Parse(sbx[3])), pointColors[k, l]);
+                                ar[k, l] = new gPointItem((float)Double.Parse(fields[0]), (float)Double.Parse(fields[1]), (float)Double.Parse(fields[2]), (float)Math.Log10(Double.Parse(fields[3])), pointColors[k, l]);
                                 k++;
                             }
                         }
